@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Controller_Engine : MonoBehaviour 
+{	
+	void Start () 
+	{	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}
