@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnumCarDoing
+{
+	public const byte Idle = Controller_StaticValues.NOTHING;
+}

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the program as a user would, through the example's scene table and commands, with its own
+// PlayerPrefs file; a script exception anywhere fails the test.
+public abstract class GameTest : IDisposable
+{
+	protected readonly StringWriter log = new StringWriter();
+	readonly string prefs = Path.GetTempFileName();
+
+	protected GameTest() { Restart(); }
+
+	// A new start of the program: nothing kept but the PlayerPrefs file.
+	protected void Restart()
+	{
+		Engine.Reset();
+		foreach (Type type in typeof(Controller_StaticValues).Assembly.GetTypes())
+		{
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+		}
+		Engine.output = log;
+		Game.Start(prefs);
+	}
+
+	protected static string Run(params string[] commands)
+	{
+		string answer = null;
+		foreach (string c in commands) answer = Game.Run(c);
+		return answer;
+	}
+
+	protected static GameObject Find(string path) { return GameObject.Find(path); }
+
+	protected static bool Active(string path) { return Find(path).activeInHierarchy; }
+
+	protected static string Label(string path) { return Find(path).GetComponent<UILabel>().text; }
+
+	protected static string Sprite(string path) { return Find(path).GetComponent<UISprite>().spriteName; }
+
+	protected void ToMainMenu() { Run("click Clicked_LoadMenu", "wait 0.1"); }
+
+	protected void ToGarage() { ToMainMenu(); Run("click Clicked_Play", "wait 0.6"); }
+
+	protected void ToGame() { ToGarage(); Run("click Clicked_Exit", "wait 0.6"); }
+
+	protected void Play() { ToGame(); Run("click Clicked_OkControl", "wait 0.02"); }
+
+	public void Dispose()
+	{
+		File.Delete(prefs);
+		Assert.Empty(Engine.exceptions);
+	}
+}
