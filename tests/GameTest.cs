@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -10,8 +11,16 @@ using Xunit;
 // PlayerPrefs file; a script exception anywhere fails the test.
 public abstract class GameTest : IDisposable
 {
+	static readonly Dictionary<FieldInfo, object> initialStatics = new Dictionary<FieldInfo, object>();
 	protected readonly StringWriter log = new StringWriter();
 	readonly string prefs = Path.GetTempFileName();
+
+	static GameTest()
+	{
+		foreach (Type type in typeof(Controller_StaticValues).Assembly.GetTypes())
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+	}
 
 	protected GameTest() { Restart(); }
 
@@ -19,12 +28,7 @@ public abstract class GameTest : IDisposable
 	protected void Restart()
 	{
 		Engine.Reset();
-		foreach (Type type in typeof(Controller_StaticValues).Assembly.GetTypes())
-		{
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
-		}
+		foreach (KeyValuePair<FieldInfo, object> initial in initialStatics) initial.Key.SetValue(null, initial.Value);
 		Engine.output = log;
 		Game.Start(prefs);
 	}

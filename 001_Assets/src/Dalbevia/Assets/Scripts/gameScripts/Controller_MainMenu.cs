@@ -719,6 +719,7 @@ public class Controller_MainMenu : MonoBehaviour {
         nextOptionButton++;
         if ( nextOptionButton > totalOptionButton )
              nextOptionButton = 1;
+        ChangeTexture();
 
     }
 	
@@ -730,6 +731,7 @@ public class Controller_MainMenu : MonoBehaviour {
         prevOptionButton--;
         if ( prevOptionButton < 1 )
             prevOptionButton  = totalOptionButton;
+        ChangeTexture();
     }
 	
 	private void InputHandler(){
