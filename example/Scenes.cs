@@ -104,8 +104,9 @@ public static class Scenes
 	// The object at this path, new and held inactive while its script is added and its references filled, then active.
 	static T Add<T>(string path) where T : Component
 	{
-		GameObject go = path.Contains("/") ? GameObject.Find(path) : new GameObject(path);
-		if (!path.Contains("/")) go.SetActive(false);
+		bool root = !path.Contains("/");
+		GameObject go = root ? new GameObject(path) : GameObject.Find(path);
+		if (root) go.SetActive(false);
 		T script = go.AddComponent<T>();
 		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
@@ -121,7 +122,7 @@ public static class Scenes
 				field.SetValue(script, type == typeof(Transform) ? child.transform : child.AddComponent(type));
 			}
 		}
-		go.SetActive(true);
+		if (root) go.SetActive(true);
 		return script;
 	}
 }
