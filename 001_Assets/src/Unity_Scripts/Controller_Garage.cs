@@ -1087,6 +1087,7 @@ public class Controller_Garage : MonoBehaviour
 		NGUITools.SetActive(isCarLocked,false);
 		NGUITools.SetActive(buy,false);
 		DisableArrows();
+		itemToBuy = (byte)(CAT_CAR_ITEM_1 + currentCar_Showing - 1);
 		
 		switch(currentCar_Showing)
 		{
@@ -1166,6 +1167,12 @@ public class Controller_Garage : MonoBehaviour
 		{
 	
 			Controller_StaticValues.currentMoney=Controller_StaticValues.currentMoney-currentCost;
+			if(itemToBuy <= CAT_SPEED_ITEM_3) BuySpeed(itemToBuy - CAT_SPEED_ITEM_0);
+			else if(itemToBuy <= CAT_TEXTURE_ITEM_3) BuyTexture(itemToBuy - CAT_TEXTURE_ITEM_0);
+			else if(itemToBuy <= CAT_STEER_ITEM_3) BuySteer(itemToBuy - CAT_STEER_ITEM_0);
+			else if(itemToBuy <= CAT_REPAIR_ITEM_3) BuyRepair(itemToBuy - CAT_REPAIR_ITEM_0);
+			else if(itemToBuy <= CAT_TYRE_ITEM_3) BuyTyre(itemToBuy - CAT_TYRE_ITEM_0);
+			else
 			switch(currentCar_Showing)
 			{
 			case 1:
