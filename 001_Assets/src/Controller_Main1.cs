@@ -150,6 +150,7 @@ public class Controller_Main : MonoBehaviour {
 	void CheckIfHasCustomer(){
 		if (Controller_StaticValues.currentWave != Controller_StaticValues.switchToWave) {
 			Controller_StaticValues.currentWave = Controller_StaticValues.switchToWave;
+			GameObject.Find ("Controller_PickDrop").transform.GetComponent<Controller_PickDrop> ().GetPickUpPoint ();
 		} else {
 			if(Controller_StaticValues.totalPickAvailable==0 && Controller_StaticValues.totalDropAvailable==0){
 				Controller_StaticValues.switchToWave++;
