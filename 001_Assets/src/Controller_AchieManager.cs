@@ -91,7 +91,7 @@ public class Controller_AchieManager : MonoBehaviour
 	
 	public void CheckLice()
 	{
-		switch(Controller_StaticValues.totalLicence)
+		switch(totalLicence)
 		{
 			case 1:
 				if(achie_OpenCrash >= 1)
