@@ -114,9 +114,9 @@ public static class Game
 	{
 		GameObject car = GameObject.Find("Car");
 		Collider body = car.transform.FindChild("Body").GetComponent<Collider>();
+		if (!target.activeInHierarchy) return target.name + " is inactive";
 		Engine.AtPhysics(() =>
 		{
-			if (!target.activeInHierarchy) return;
 			if (how == "hit") target.SendMessage("OnCollisionEnter", new Collision(car.transform));
 			else
 			{

@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -63,8 +64,7 @@ namespace UnityEngine
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t.Assembly != typeof(Engine).Assembly && (object)found == null; t = t.BaseType)
-				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && (object)found == null) found = m;
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(m => m.Name == name);
 			methods[key] = found;
 			return found;
 		}
@@ -205,7 +205,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width { get { return 800; } }
-		public static int height { get { return 480; } }
 		public static int sleepTimeout;
 	}
 

@@ -8,6 +8,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -188,12 +189,8 @@ namespace UnityEngine
 		public static GameObject Find(string path)
 		{
 			string[] parts = path.Split('/');
-			GameObject first = null;
-			foreach (GameObject root in Engine.roots)
-				if (root.name == parts[0] && (object)first == null) first = root;
-			if ((object)first == null)
-				foreach (GameObject go in Engine.Objects())
-					if (go.name == parts[0] && (object)first == null) first = go;
+			GameObject first = Engine.roots.Find(root => root.name == parts[0]);
+			if ((object)first == null) first = Engine.Objects().FirstOrDefault(go => go.name == parts[0]);
 			if ((object)first == null) first = new GameObject(parts[0]);
 			if (parts.Length == 1) return first;
 			return first.transform.FindChild(path.Substring(parts[0].Length + 1)).gameObject;
@@ -271,9 +268,7 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in path.Split('/'))
 			{
-				Transform next = null;
-				foreach (Transform child in t.children)
-					if (child.name == part && (object)next == null) next = child;
+				Transform next = t.children.Find(child => child.name == part);
 				if ((object)next == null)
 				{
 					next = new GameObject(part, false).transform;
