@@ -112,6 +112,7 @@ public class GarageTests : GameTest
 			Assert.Equal(2, PlayerPrefs.GetInt(groups[g].ToLower() + "_CurrentSelected"));
 			Assert.False(Active("UI Root/" + menus[g] + "/Button_Option_3/IsLocked"));
 			Assert.True(Active("UI Root/" + menus[g] + "/Button_Option_3/IsSelected"));
+			Assert.Equal("Options_In", Find("UI Root/" + menus[g]).animation.playing);
 			Run("click Clicked_Ok_" + groups[g]);
 		}
 		Assert.Equal(20000 - 3000, Controller_StaticValues.currentMoney);

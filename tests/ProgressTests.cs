@@ -21,8 +21,10 @@ public class ProgressTests : GameTest
 		Assert.Equal("showLowerMessage", Find(Message).animation.playing);
 		Controller_StaticValues.totalCrash = 50;
 		Controller_StaticValues.totalDelivery = 10;
+		Controller_StaticValues.totalCarValue = 1;
 		Run("wait 2");
 		Assert.Equal(1, PlayerPrefs.GetInt("achie_OpenCrash"));
+		Assert.Equal(1, PlayerPrefs.GetInt("achie_OpenCarValue"));
 		Assert.Equal(1, PlayerPrefs.GetInt("achie_OpenDelivary"));
 		Restart();
 		ToMainMenu();
