@@ -101,7 +101,7 @@ public static class Game
 		int count = 0;
 		foreach (GameObject go in Engine.Objects().ToList())
 		{
-			if (!go.activeInHierarchy || !go.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)) continue;
+			if (!go.activeInHierarchy || !go.GetComponents<MonoBehaviour>().Any(c => Engine.Method(c.GetType(), method) != null)) continue;
 			go.SendMessage(method, value);
 			count++;
 		}

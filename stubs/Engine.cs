@@ -58,7 +58,8 @@ namespace UnityEngine
 				foreach (GameObject go in Tree(child.gameObject)) yield return go;
 		}
 
-		internal static MethodInfo Method(Type type, string name)
+		// The script method of that name, whatever its access; null for none or for the stand-ins' own methods.
+		public static MethodInfo Method(Type type, string name)
 		{
 			string key = type.FullName + ":" + name;
 			MethodInfo found;
