@@ -115,6 +115,7 @@ public static class Game
 		GameObject car = GameObject.Find("Car");
 		Collider body = car.transform.FindChild("Body").GetComponent<Collider>();
 		if (!target.activeInHierarchy) return target.name + " is inactive";
+		if (target.GetComponents<Collider>().Any(c => !c.enabled)) return target.name + "'s collider is disabled";
 		Engine.AtPhysics(() =>
 		{
 			if (how == "hit") target.SendMessage("OnCollisionEnter", new Collision(car.transform));

@@ -61,6 +61,9 @@ public class GameSceneTests : GameTest
 		Run("load Scene_Game", "wait 0.02");
 		Assert.Equal(EnumGameState.Playing, Controller_StaticValues.currentGameState);
 		Assert.False(Active("UI Root/menu_ControlOption/Control_Option"));
+		Run("click Clicked_Pause", "click Clicked_Tilt", "click Clicked_Restart", "wait 1.1");
+		Assert.Equal(EnumGameState.Playing, Controller_StaticValues.currentGameState);
+		Assert.False(Active("UI Root/touchControl"));
 	}
 
 	[Fact]
@@ -163,7 +166,9 @@ public class GameSceneTests : GameTest
 		Play();
 		new AndroidJavaObject("com.games.apps.main.MainPanelActivity.ctx").Call("onSignInButtonClicked");
 		Controller_StaticValues.currentScore = 77;
+		PickUp();
 		Run("wait 0.02", "click Clicked_Pause", "click Clicked_MainMenu");
+		Assert.Equal(0, Controller_StaticValues.currentCustomerCount);
 		Assert.Equal(77, PlayerPrefs.GetInt("highScore"));
 		Assert.Contains("android: submitScoreOnGBoard(77, Best Score)", log.ToString());
 		Run("wait 0.02");
@@ -250,6 +255,8 @@ public class GameSceneTests : GameTest
 		Assert.False(Find("TimeBonus_OnRoad").collider.enabled);
 		Assert.False(Find("TimeBonus_OnRoad").renderer.enabled);
 		Assert.Equal("GOT 10 SECONDS", Label("Controller_Main/timerPrompt/Label"));
+		Assert.Equal("TimeBonus_OnRoad's collider is disabled", Run("enter TimeBonus_OnRoad"));
+		Assert.Equal(time + 10, Controller_StaticValues.currentRound_TimeLimit);
 		Controller_StaticValues.currentTime += 59;
 		Run("wait 0.02");
 		Assert.False(Find("TimeBonus_OnRoad").collider.enabled);

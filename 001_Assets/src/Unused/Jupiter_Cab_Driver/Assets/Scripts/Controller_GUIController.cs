@@ -132,6 +132,7 @@ public class Controller_GUIController : MonoBehaviour
 				NGUITools.SetActive(menu_FareOption, false);
 				NGUITools.SetActive(menu_GamePlay, true);
 				Controller_StaticValues.currentGameState = EnumGameState.Playing;
+				ChangeControls();
 				
 				if(Controller_StaticValues.currentControl == 2)
 				{
@@ -388,6 +389,7 @@ public class Controller_GUIController : MonoBehaviour
 			Controller_StaticValues.timerPromptValue	= 0;
 			Controller_StaticValues.moneyPromptValue	= 0;
 			Controller_StaticValues.currentRound_TimeLimit= 500;
+			Controller_StaticValues.currentCustomerCount		= 0;
 			
 			if(Controller_Main.showHighScorePrompt == true)
 			{
