@@ -5,24 +5,7 @@ using Xunit;
 
 public class GameSceneTests : GameTest
 {
-	static Controller_PickDrop PickDrop { get { return Find("Controller_PickDrop").GetComponent<Controller_PickDrop>(); } }
-
 	static Rigidbody Car { get { return Find("Car").rigidbody; } }
-
-	static Transform ActivePick()
-	{
-		Controller_PickDrop p = PickDrop;
-		return Assert.Single(p.shortRangePickPoints.Concat(p.midRangePickPoints).Concat(p.longRangePickPoints), t => t.gameObject.activeSelf);
-	}
-
-	static int Id(Transform pick) { return pick.GetComponent<Controller_CustomerLocation>().id; }
-
-	static int PickUp()
-	{
-		int id = Id(ActivePick());
-		Run("enter Controller_PickDrop/Pick_" + id);
-		return id;
-	}
 
 	[Fact]
 	public void TheCarChosenInTheGarageIsMadeAndTheMusicTurnedDown()

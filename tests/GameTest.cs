@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,24 @@ public abstract class GameTest : IDisposable
 	protected static string Label(string path) { return Find(path).GetComponent<UILabel>().text; }
 
 	protected static string Sprite(string path) { return Find(path).GetComponent<UISprite>().spriteName; }
+
+	protected static Controller_PickDrop PickDrop { get { return Find("Controller_PickDrop").GetComponent<Controller_PickDrop>(); } }
+
+	protected static Transform ActivePick()
+	{
+		Controller_PickDrop p = PickDrop;
+		return Assert.Single(p.shortRangePickPoints.Concat(p.midRangePickPoints).Concat(p.longRangePickPoints), t => t.gameObject.activeSelf);
+	}
+
+	protected static int Id(Transform pick) { return pick.GetComponent<Controller_CustomerLocation>().id; }
+
+	// Picks up the customer at the active pick-up point; the id of their drop point.
+	protected static int PickUp()
+	{
+		int id = Id(ActivePick());
+		Run("enter Controller_PickDrop/Pick_" + id);
+		return id;
+	}
 
 	protected void ToMainMenu() { Run("click Clicked_LoadMenu", "wait 0.1"); }
 

@@ -81,7 +81,7 @@ public class GarageTests : GameTest
 		Assert.Equal(2000, Controller_StaticValues.currentMoney);
 		Assert.Equal(new[] { 1, 1, 0, 0 }, PlayerPrefsX.GetIntArray("speed_TotalUnlocked"));
 		Assert.Equal(new[] { 1, 0, 0, 0, 0 }, PlayerPrefsX.GetIntArray("car_TotalUnlocked"));
-		Assert.Equal(1, Controller_StaticValues.totalCarValue);
+		Assert.Equal(2, Controller_StaticValues.totalCarValue);
 		Assert.False(Active(Options + "Button_Option_2/IsLocked"));
 		Assert.False(Active("UI Root/Prompt_Buy"));
 		Run("click Clicked_Speed_1");

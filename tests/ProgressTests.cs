@@ -33,6 +33,46 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
+	public void ATotalSavedByOneStartReachesItsAchievementAfterARestart()
+	{
+		Play();
+		Controller_StaticValues.totalDelivery = 9;
+		Run("click Clicked_Pause", "click Clicked_MainMenu", "wait 0.02");
+		Restart();
+		Play();
+		Run("enter Controller_PickDrop/" + PickUp(), "wait 2.1");
+		Assert.Equal(1, PlayerPrefs.GetInt("achie_OpenDelivary"));
+		Assert.Equal("You Unlocked FIRST MET Achievement", Label(Message + "/message"));
+	}
+
+	// From the game to the garage, buying these top speed options, and back into play.
+	static void BuyEngines(params int[] options)
+	{
+		Run("click Clicked_Pause", "click Clicked_MainMenu", "wait 0.1", "click Clicked_Play", "wait 0.6", "click Clicked_GetSpeedOptions");
+		foreach (int option in options) Run("click Clicked_Speed_" + option, "click Clicked_Buy");
+		Run("click Clicked_Exit", "wait 0.6", "click Clicked_OkControl");
+	}
+
+	[Fact]
+	public void EachEngineBoughtUnlocksItsOwnAchievementInTurn()
+	{
+		Play();
+		Assert.Equal(1, PlayerPrefs.GetInt("achie_OpenCarValue"));
+		Controller_StaticValues.currentMoney = 30000;
+		BuyEngines(1);
+		Run("wait 2.1");
+		Assert.Equal(2, PlayerPrefs.GetInt("achie_OpenCarValue"));
+		Assert.Equal("You Unlocked LATINO HEAT Achievement", Label(Message + "/message"));
+		BuyEngines(2, 3);
+		Run("wait 4.2");
+		Assert.Equal(3, PlayerPrefs.GetInt("achie_OpenCarValue"));
+		Assert.Equal("You Unlocked BULL DOG  Achievement", Label(Message + "/message"));
+		Run("wait 2");
+		Assert.Equal(4, PlayerPrefs.GetInt("achie_OpenCarValue"));
+		Assert.Equal("You Unlocked HOT STREAK Achievement", Label(Message + "/message"));
+	}
+
+	[Fact]
 	public void EachStartAwardsTheNextLicenceOnceItsAchievementIsReached()
 	{
 		string[] achievement = { "achie_OpenCrash", "achie_OpenDistance", "achie_OpenCrash", "achie_OpenDistance", "achie_OpenDelivary", "achie_OpenDistance", "achie_OpenDelivary", "achie_OpenCarValue" };

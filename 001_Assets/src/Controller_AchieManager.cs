@@ -358,9 +358,8 @@ public class Controller_AchieManager : MonoBehaviour
 		switch(achie_OpenCarValue)
 		{
 			case 0:
-				if(Controller_StaticValues.totalCarValue == 1)
+				if(Controller_StaticValues.totalCarValue >= 1)
 				{
-					Controller_StaticValues.totalCarValue = 0;
 					
 					achie_OpenCarValue = 1;
 				
@@ -369,9 +368,8 @@ public class Controller_AchieManager : MonoBehaviour
 			break;
 			
 			case 1:
-				if(Controller_StaticValues.totalCarValue == 2)
+				if(Controller_StaticValues.totalCarValue >= 2)
 				{
-					Controller_StaticValues.totalCarValue = 0;
 					
 					achie_OpenCarValue = 2;
 				
@@ -381,9 +379,8 @@ public class Controller_AchieManager : MonoBehaviour
 			break;
 			
 			case 2:
-				if(Controller_StaticValues.totalCarValue == 3)
+				if(Controller_StaticValues.totalCarValue >= 3)
 				{
-					Controller_StaticValues.totalCarValue = 0;
 					
 					achie_OpenCarValue = 3;
 				
@@ -393,9 +390,8 @@ public class Controller_AchieManager : MonoBehaviour
 			break;
 		
 			case 3:
-				if(Controller_StaticValues.totalCarValue == 4)
+				if(Controller_StaticValues.totalCarValue >= 4)
 				{
-					Controller_StaticValues.totalCarValue = 0;
 					
 					achie_OpenCarValue = 4;
 				

@@ -179,6 +179,11 @@ public class Controller_StaticValues : MonoBehaviour
 			isControl_Show = PlayerPrefs.GetInt("isControl_Show");
 			highScore = PlayerPrefs.GetInt("highScore");
 			showTut2 = PlayerPrefs.GetInt("showTut2");
+			totalCrash = PlayerPrefs.GetInt("totalCrash");
+			totalDistance = PlayerPrefs.GetInt("totalDistance");
+			totalDelivery = PlayerPrefs.GetInt("totalDelivery");
+			totalTime = PlayerPrefs.GetInt("totalTime");
+			totalCarValue = PlayerPrefs.GetInt("totalCarValue");
 			
 			
 			if(showTut2 == TRUE) showTut = true;
@@ -196,7 +201,7 @@ public class Controller_StaticValues : MonoBehaviour
 			totalCrash = 0;
 			totalDistance = 0;
 			totalDelivery = 0;
-			totalCarValue = 0;
+			totalCarValue = 1;
 			isControl_Show = 1;
 			totalTime = 0;
 			highScore = 0;
