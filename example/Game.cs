@@ -23,6 +23,7 @@ public static class Game
 			string answer = Run(line);
 			if (answer == null) break;
 			Console.WriteLine(answer);
+			if (Engine.quit) break;
 		}
 	}
 

@@ -24,6 +24,7 @@ public static class Scenes
 		case "Scene_MainMenu":
 			Add<Controller_Message>("Controller_Message");
 			Add<Controller_MainMenu>("UI Root");
+			Add<gamelogic_engine>("gamelogic_engine");
 			break;
 		case "Scene_Garage":
 			Add<Controller_Message>("Controller_Message");

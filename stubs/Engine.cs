@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static readonly List<Exception> exceptions = new List<Exception>();
 		public static TextWriter output = Console.Out;
 		public static Action<string> sceneBuilder;
+		public static bool quit;
 
 		public static void Log(string line) { output.WriteLine(line); }
 
@@ -39,6 +40,7 @@ namespace UnityEngine
 		{
 			roots.Clear(); behaviours.Clear(); invokes.Clear(); routines.Clear(); physics.Clear(); exceptions.Clear();
 			pendingLevel = null;
+			quit = false;
 			Time.time = 0;
 			Input.Clear();
 			AndroidJavaObject.signedIn = false;
@@ -195,6 +197,13 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; }
 
 		public static void LoadLevel(string name) { Engine.Request(name); }
+
+		// Logs "quit"; the example ends its run after the command that called it.
+		public static void Quit()
+		{
+			Engine.Log("quit");
+			Engine.quit = true;
+		}
 	}
 
 	public static class Time

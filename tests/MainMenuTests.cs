@@ -123,17 +123,22 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void BackKeyOnTheMainMenuPromptsAndASecondOneReturns()
+	public void BackKeyOnTheMainMenuShowsTheExitPromptWhoseNoOrASecondBackReturnsAndYesQuits()
 	{
 		Run("key Escape");
 		Assert.False(Active("UI Root/MainMenu"));
-		Assert.True(gamelogic_engine.is_show_prompt);
+		Assert.True(Active("UI Root/ExitPrompt"));
 		Assert.Contains("android: hideAds(True)", log.ToString());
 		Run("key Escape");
 		Assert.False(gamelogic_engine.is_show_prompt);
 		Assert.False(gamelogic_engine.is_active_menu);
 		Assert.True(Active("UI Root/MainMenu"));
 		Assert.Contains("android: hideplusOneButton(True)", log.ToString());
+		Run("key Escape", "click Clicked_No", "wait 0.02");
+		Assert.True(Active("UI Root/MainMenu"));
+		Assert.False(Active("UI Root/ExitPrompt"));
+		Run("key Escape", "click Clicked_Yes");
+		Assert.True(Engine.quit);
 	}
 
 	[Fact]
