@@ -32,6 +32,7 @@ public static class Game
 	{
 		PlayerPrefs.Open(prefsFile);
 		Engine.sceneBuilder = Scenes.Build;
+		Engine.prefabBuilder = Scenes.Prefab;
 		Engine.Load("Scene_Engine");
 		Engine.Frame(FrameTime);
 	}
@@ -69,6 +70,9 @@ public static class Game
 			foreach (GameObject go in Engine.Objects())
 				foreach (TouchController c in go.GetComponents<TouchController>()) c.GetStick(0).horizontal = Number(rest);
 			return "stick " + rest;
+		case "tilt":
+			Input.acceleration = new Vector3(Number(rest), 0, 0);
+			return "tilt " + rest;
 		case "type":
 			GameObject.Find(words[1]).GetComponent<UILabel>().text = rest.Substring(words[1].Length).Trim();
 			return "typed into " + words[1];
@@ -109,8 +113,8 @@ public static class Game
 		return count == 0 ? "nothing has " + method : "clicked " + method;
 	}
 
-	// The car's body collider enters and stays in the target's trigger, or the target collides with the car, in the
-	// physics step of the next frame.
+	// The car's body collider enters and stays in the target's trigger, or the target and the car collide (both are
+	// told), in the physics step of the next frame.
 	static string Touch(string how, GameObject target)
 	{
 		GameObject car = GameObject.Find("Car");
@@ -119,7 +123,11 @@ public static class Game
 		if (target.GetComponents<Collider>().Any(c => !c.enabled)) return target.name + "'s collider is disabled";
 		Engine.AtPhysics(() =>
 		{
-			if (how == "hit") target.SendMessage("OnCollisionEnter", new Collision(car.transform));
+			if (how == "hit")
+			{
+				target.SendMessage("OnCollisionEnter", new Collision(car.transform));
+				car.SendMessage("OnCollisionEnter", new Collision(target.transform));
+			}
 			else
 			{
 				target.SendMessage("OnTriggerEnter", body);
@@ -141,6 +149,9 @@ public static class Game
 			UISprite sprite = c as UISprite;
 			if (sprite != null) s.Append(" sprite \"" + sprite.spriteName + "\" fill " + sprite.fillAmount + " " + sprite.color + (sprite.enabled ? "" : " disabled"));
 			if (c is Collider && !((Collider)c).enabled) s.Append(" collider disabled");
+			if (c is Renderer)
+				foreach (Material m in ((Renderer)c).materials)
+					foreach (Texture t in m.textures.Values) s.Append(" texture " + t.name);
 			if (c is Animation && ((Animation)c).playing != null) s.Append(" animation " + ((Animation)c).playing);
 			if (c is AudioSource && ((AudioSource)c).isPlaying) s.Append(" audio playing volume " + ((AudioSource)c).volume);
 		}

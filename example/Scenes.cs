@@ -48,6 +48,18 @@ public static class Scenes
 		}
 	}
 
+	// The prefabs that Resources held: each car, Prefabs/Car_N, carries its script and a rigidbody, with its Body
+	// collider, on layer CAR like the traffic.
+	public static void Prefab(string path, GameObject prefab)
+	{
+		if (!path.StartsWith("Prefabs/Car_")) return;
+		GameObject body = prefab.transform.FindChild("Body").gameObject;
+		prefab.layer = body.layer = LayerMask.NameToLayer("CAR");
+		body.AddComponent<Collider>();
+		prefab.AddComponent<Rigidbody>();
+		prefab.AddComponent<Controller_Car>();
+	}
+
 	static void BuildGame()
 	{
 		Add<Controller_Main>("Controller_Main");

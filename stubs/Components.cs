@@ -27,7 +27,7 @@ namespace UnityEngine
 
 	public class Material
 	{
-		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		public readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 	}

@@ -1,9 +1,9 @@
 // Stand-in for the part of the Unity engine that runs a game: the frame loop, scene loading, time, input, screen,
 // log, resources and device. Unity is not in the project and no registry serves it; the example drives this loop.
 // Each frame: Start for every active behaviour not yet started (all of them before any Update), FixedUpdate,
-// the physics messages queued for the frame, Update, due Invokes, coroutines, LateUpdate; a LoadLevel happens at
-// the end of the frame that asks for it. An exception thrown by a script's callback is logged and kept in
-// Engine.exceptions, and the frame goes on.
+// the physics step (each active rigidbody moves by its velocity; no solver), the physics messages queued for the
+// frame, Update, due Invokes, coroutines, LateUpdate; a LoadLevel happens at the end of the frame that asks for it.
+// An exception thrown by a script's callback is logged and kept in Engine.exceptions, and the frame goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static readonly List<Exception> exceptions = new List<Exception>();
 		public static TextWriter output = Console.Out;
 		public static Action<string> sceneBuilder;
+		public static Action<string, GameObject> prefabBuilder;
 		public static bool quit;
 
 		public static void Log(string line) { output.WriteLine(line); }
@@ -43,6 +44,7 @@ namespace UnityEngine
 			quit = false;
 			Time.time = 0;
 			Input.Clear();
+			Input.acceleration = Vector3.zero;
 			AndroidJavaObject.signedIn = false;
 			ScoreServer.records.Clear();
 		}
@@ -129,6 +131,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.started && Running(mb)) { mb.started = true; Call(mb, "Start"); }
 			Each("FixedUpdate");
+			foreach (GameObject go in Objects())
+				foreach (Component c in go.components)
+					if (c is Rigidbody && go.activeInHierarchy) go.transform.position = go.transform.position + ((Rigidbody)c).velocity * deltaTime;
 			Action[] messages = physics.ToArray();
 			physics.Clear();
 			foreach (Action message in messages)
@@ -242,6 +247,9 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; private set; }
 
+		// The device's tilt, which stays as it was last set.
+		public static Vector3 acceleration { get; set; }
+
 		public static int touchCount { get { return touches.Count; } }
 
 		public static Touch GetTouch(int index) { return touches[index]; }
@@ -276,12 +284,17 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Log("log: " + message); }
 	}
 
-	// The game's art and prefabs are not in the project: each load is a blank placeholder named after the path's last part.
+	// The game's art and prefabs are not in the project: each load is a blank placeholder named after the path's last
+	// part, a Texture for a Texture/ path, else a prefab that Engine.prefabBuilder, if set, dresses as the project's was.
 	public static class Resources
 	{
 		public static Object Load(string path)
 		{
-			return new GameObject(path.Substring(path.LastIndexOf('/') + 1), false);
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			if (path.StartsWith("Texture/")) return new Texture { name = name };
+			GameObject prefab = new GameObject(name, false);
+			if (Engine.prefabBuilder != null) Engine.prefabBuilder(path, prefab);
+			return prefab;
 		}
 	}
 

@@ -148,6 +148,22 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
+
+		public static float Sign(float f) { return f < 0 ? -1 : 1; }
+
+		public static int Min(int a, int b) { return Math.Min(a, b); }
+
+		public static float Min(float a, float b) { return Math.Min(a, b); }
+
+		public static float Max(float a, float b) { return Math.Max(a, b); }
+
+		// t is kept within 0 and 1.
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Max(0, Math.Min(1, t)); }
+
+		public static float MoveTowards(float current, float target, float maxDelta)
+		{
+			return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
+		}
 	}
 
 	public static class Random

@@ -5,6 +5,8 @@
 // GameObject.Find and Transform.Find/FindChild find by name or '/' path, active or not, and create what is missing;
 // GetComponent<T> and the rigidbody/collider/renderer/animation/audio shortcuts add a missing component when T is a
 // stand-in type (UILabel, UISprite, Collider, ...) and return null for a missing game script.
+// A prefab is an object outside the scene: its scripts do not run, and Instantiate copies it with its children and
+// components (new ones of the same types) into the scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -172,7 +174,7 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
-			if ((object)mb != null && type.Assembly != typeof(GameObject).Assembly)
+			if ((object)mb != null && type.Assembly != typeof(GameObject).Assembly && Engine.roots.Contains(transform.root.gameObject))
 			{
 				Engine.behaviours.Add(mb);
 				Engine.Wake(mb);
@@ -217,6 +219,8 @@ namespace UnityEngine
 			if ((object)parent != null) copy.transform.parent = parent;
 			foreach (Transform child in transform.children.ToArray())
 				child.gameObject.Copy(copy.transform);
+			foreach (Component c in components)
+				if (!(c is Transform)) copy.AddComponent(c.GetType());
 			return copy;
 		}
 	}

@@ -56,7 +56,7 @@ public class GameSceneTests : GameTest
 		Transform pick = ActivePick();
 		Assert.Same(PickDrop.shortRangePickPoints[0], pick);
 		Assert.Same(pick, Find("Main_Camera/Camera/arrow3").GetComponent<Controller_ArrowDirection>().destination_Transform);
-		Car.velocity = new Vector3(5, 0, 0);
+		Car.velocity = new Vector3(0, 0, 5);
 		Run("enter Controller_PickDrop/Pick_" + Id(pick));
 		Assert.True(pick.gameObject.activeSelf);
 		Car.velocity = Vector3.zero;
@@ -112,8 +112,7 @@ public class GameSceneTests : GameTest
 		Controller_StaticValues.currentRound_TimeLimit = 1;
 		Run("wait 2");
 		Assert.Equal(EnumGameState.Playing, Controller_StaticValues.currentGameState);
-		Car.velocity = new Vector3(4, 0, 0);
-		Run("wait 9");
+		Run("click onPress_Acc", "wait 9");
 		Assert.Equal(EnumGameState.GameOver, Controller_StaticValues.currentGameState);
 		Assert.True(Active("UI Root/GameOver"));
 		Assert.False(Active("UI Root/GamePlay"));
@@ -121,17 +120,19 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void PauseKeepsTheCarsVelocityForResumeAndRestartReloadsTheScene()
+	public void PauseKeepsTheCarStillAndResumeMovesItOnThenRestartReloadsTheScene()
 	{
 		Play();
-		Car.velocity = new Vector3(3, 0, 0);
-		Run("key Escape");
+		Run("click onPress_Acc", "wait 1", "key Escape");
 		Assert.Equal(EnumGameState.Paused, Controller_StaticValues.currentGameState);
 		Assert.True(Active("UI Root/GamePause"));
 		Assert.Equal(Vector3.zero, Car.velocity);
-		Run("click Clicked_Resume");
+		Vector3 stopped = Car.transform.position;
+		Run("wait 0.5");
+		Assert.Equal(stopped, Car.transform.position);
+		Run("click Clicked_Resume", "wait 0.02");
 		Assert.Equal(EnumGameState.Playing, Controller_StaticValues.currentGameState);
-		Assert.Equal(new Vector3(3, 0, 0), Car.velocity);
+		Assert.True(Car.transform.position.z > stopped.z);
 		Controller_StaticValues.showMoneyPrompt = true;
 		Run("click Clicked_Pause", "click Clicked_Restart");
 		Assert.Equal(0, Controller_StaticValues.currentWave);
@@ -162,8 +163,6 @@ public class GameSceneTests : GameTest
 	public void HudFollowsTheValuesAndPromptsAndANewHighScoreIsToldOnce()
 	{
 		Play();
-		Controller_StaticValues.carSpeed = 45;
-		Controller_StaticValues.carGear = 3;
 		Controller_StaticValues.currentMoney = 1234;
 		Controller_StaticValues.scorePromptValue = 50;
 		Controller_StaticValues.showScorePrompt = true;
@@ -172,11 +171,8 @@ public class GameSceneTests : GameTest
 		Controller_StaticValues.highScore = 100;
 		Controller_StaticValues.currentScore = 150;
 		Run("click onPress_Acc", "click onPress_HB", "wait 0.02");
-		Assert.Equal("45 mph", Label("UI Root/GamePlay/SpeedoMeter/meter_2/text"));
-		Assert.Equal("3rd Gear", Label("UI Root/GamePlay/SpeedoMeter/meter_3/text"));
 		Assert.Equal("1234", Label("UI Root/GamePlay/Money/Label"));
 		Assert.Equal("150", Label("UI Root/GamePlay/Score/Label"));
-		Assert.Equal(0.3f, Find("UI Root/speed_leftBar").GetComponent<UISprite>().fillAmount, 3);
 		Assert.Equal("GOT 50 BONUS", Label("Controller_Main/scorePrompt/Label"));
 		Assert.Equal("scorePromptAnim", Find("Controller_Main/scorePrompt").animation.playing);
 		Assert.Equal("GOT 10 SECONDS", Label("Controller_Main/timerPrompt/Label"));

@@ -120,6 +120,9 @@ public class GarageTests : GameTest
 		Assert.Equal(2, Controller_StaticValues.tyreTexture);
 		Assert.Equal(new[] { 16f, 22f }, new[] { Controller_StaticValues.carSTEER_Min, Controller_StaticValues.carSTEER_Max });
 		Assert.Equal(new[] { 1, 0, 0, 0, 0 }, PlayerPrefsX.GetIntArray("car_TotalUnlocked"));
+		Run("click Clicked_Exit", "wait 0.6");
+		Assert.Equal("car_3", Find("Car/Body").renderer.materials[0].textures["_MainTex"].name);
+		Assert.Equal("tyre_3", Find("Car/Tyres").renderer.materials[0].textures["_MainTex"].name);
 	}
 
 	[Fact]
