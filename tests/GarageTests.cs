@@ -61,6 +61,10 @@ public class GarageTests : GameTest
 		Run("click Clicked_Cancel");
 		Assert.False(Active("UI Root/Prompt_Buy"));
 		Assert.True(Active("UI Root/leftArrow"));
+		Controller_StaticValues.currentMoney = 10000;
+		Run("click Clicked_Car_4", "click Clicked_BuyCar", "swipe 200", "click Clicked_Buy");
+		Assert.Equal(0, Controller_StaticValues.currentMoney);
+		Assert.Equal(new[] { 1, 1, 0, 1, 0 }, PlayerPrefsX.GetIntArray("car_TotalUnlocked"));
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class Controller_CustomerLocation : MonoBehaviour
 		{
 			if(other.transform.parent.name == "Car")
 			{	
-				if(other.transform.parent.rigidbody.velocity.magnitude < 1 && Controller_StaticValues.currentCustomerCount <= Controller_StaticValues.maxCustomerCount && isNew)
+				if(other.transform.parent.rigidbody.velocity.magnitude < 1 && Controller_StaticValues.currentCustomerCount < Controller_StaticValues.maxCustomerCount && isNew)
 				{				
 					isNew = false;
 				

@@ -1173,7 +1173,7 @@ public class Controller_Garage : MonoBehaviour
 			else if(itemToBuy <= CAT_REPAIR_ITEM_3) BuyRepair(itemToBuy - CAT_REPAIR_ITEM_0);
 			else if(itemToBuy <= CAT_TYRE_ITEM_3) BuyTyre(itemToBuy - CAT_TYRE_ITEM_0);
 			else
-			switch(currentCar_Showing)
+			switch(itemToBuy - CAT_CAR_ITEM_1 + 1)
 			{
 			case 1:
 				car_TotalUnlocked[0] = 1;

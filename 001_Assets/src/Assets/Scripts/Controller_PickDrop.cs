@@ -102,7 +102,7 @@ public class Controller_PickDrop : MonoBehaviour
 		// shuffle short points
 		for(int i = 0; i < shortRangePickPoints.Length ; i++ ) {
 			int stackPos = shortRangePickPoints.Length - ( i+1 );
-			int randPos = Random.Range( 0, stackPos );
+			int randPos = Random.Range( 0, stackPos + 1 );
 			Transform temp = shortRangePickPoints[stackPos];
 			shortRangePickPoints[stackPos] = shortRangePickPoints[randPos];
 			shortRangePickPoints[randPos] = temp;
@@ -110,7 +110,7 @@ public class Controller_PickDrop : MonoBehaviour
 		// shuffle mid points
 		for(int i = 0; i < midRangePickPoints.Length ; i++ ) {
 			int stackPos = midRangePickPoints.Length - ( i+1 );
-			int randPos = Random.Range( 0, stackPos );
+			int randPos = Random.Range( 0, stackPos + 1 );
 			Transform temp = midRangePickPoints[stackPos];
 			midRangePickPoints[stackPos] = midRangePickPoints[randPos];
 			midRangePickPoints[randPos] = temp;
@@ -118,7 +118,7 @@ public class Controller_PickDrop : MonoBehaviour
 		// shuffle long points
 		for(int i = 0; i < longRangePickPoints.Length ; i++ ) {
 			int stackPos = longRangePickPoints.Length - ( i+1 );
-			int randPos = Random.Range( 0, stackPos );
+			int randPos = Random.Range( 0, stackPos + 1 );
 			Transform temp = longRangePickPoints[stackPos];
 			longRangePickPoints[stackPos] = longRangePickPoints[randPos];
 			longRangePickPoints[randPos] = temp;

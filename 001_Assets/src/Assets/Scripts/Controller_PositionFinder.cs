@@ -42,11 +42,11 @@ public class Controller_PositionFinder : MonoBehaviour
 		if(newGroup < Controller_StaticValues.Points_A || newGroup > Controller_StaticValues.Points_L) {
 			if(newGroup < Controller_StaticValues.Points_A) {
 				int carry = newGroup;
-				newGroup = Controller_StaticValues.Points_L + carry;
+				newGroup = Controller_StaticValues.Points_L + 1 + carry;
 			}
 			else if(newGroup > Controller_StaticValues.Points_L) {
 				int carry = newGroup - Controller_StaticValues.Points_L;
-				newGroup = Controller_StaticValues.Points_A + carry;
+				newGroup = Controller_StaticValues.Points_A + carry - 1;
 			}
 		}
 		
@@ -100,7 +100,7 @@ public class Controller_PositionFinder : MonoBehaviour
 				break;
 		}
 		
-		int rand = Random.Range(0, max - 1);
+		int rand = Random.Range(0, max);
 		Controller_StaticValues.currentEndPoint = rand;
 		
 		Transform point = null;
@@ -158,7 +158,7 @@ public class Controller_PositionFinder : MonoBehaviour
 	{
 		float mul = 0.0f;
 		Controller_StaticValues.currentRound_TimeLimit = 120;
-		Controller_StaticValues.currentCat = Random.Range(0, 10);
+		Controller_StaticValues.currentCat = Random.Range(1, 10);
 
 		switch(Controller_StaticValues.currentCat) {
 			case 1:
@@ -201,11 +201,11 @@ public class Controller_PositionFinder : MonoBehaviour
 		if(newGroup < Controller_StaticValues.Points_A || newGroup > Controller_StaticValues.Points_L) {
 			if(newGroup < Controller_StaticValues.Points_A) {
 				int carry = newGroup;
-				newGroup = Controller_StaticValues.Points_L + carry;
+				newGroup = Controller_StaticValues.Points_L + 1 + carry;
 			}
 			else if(newGroup > Controller_StaticValues.Points_L) {
 				int carry = newGroup - Controller_StaticValues.Points_L;
-				newGroup = Controller_StaticValues.Points_A + carry;
+				newGroup = Controller_StaticValues.Points_A + carry - 1;
 			}
 		}
 		
@@ -259,7 +259,7 @@ public class Controller_PositionFinder : MonoBehaviour
 				break;
 		}
 		
-		int rand = Random.Range(0, max - 1);
+		int rand = Random.Range(0, max);
 		Transform point = null;
 		Controller_StaticValues.currentStartPoint = rand;
 		

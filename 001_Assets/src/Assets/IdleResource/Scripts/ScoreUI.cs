@@ -577,7 +577,7 @@ public class ScoreUI : MonoBehaviour
 					if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
 						changeDate = DateTime.Parse (individualData [7].ToString ());
 					}
-					TimeSpan dt = currentDate.Subtract (changeDate);
+					TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 					check_caldays = dt.Days.ToString ();
 				
 					if (Convert.ToInt32 (check_caldays) == 0) {
@@ -664,7 +664,7 @@ public class ScoreUI : MonoBehaviour
 			if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
 				changeDate = DateTime.Parse (individualData [7].ToString ());
 			}
-			TimeSpan dt = currentDate.Subtract (changeDate);
+			TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 			caldays = dt.Days.ToString ();
 			if (Convert.ToInt32 (caldays) == 0 && Convert.ToInt32 (check_caldays) == 0) {
 				i++;
@@ -700,7 +700,7 @@ public class ScoreUI : MonoBehaviour
 				if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
 					changeDate = DateTime.Parse (individualData [7].ToString ());
 				}
-				TimeSpan dt = currentDate.Subtract (changeDate);
+				TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 				caldays = dt.Days.ToString ();
 				if (Convert.ToInt32 (caldays) == 0) {
 
@@ -774,7 +774,7 @@ public class ScoreUI : MonoBehaviour
 					if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
 						changeDate = DateTime.Parse (individualData [7].ToString ());
 					}
-					TimeSpan dt = currentDate.Subtract (changeDate);
+					TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 					check_caldays = dt.Days.ToString ();
 					CalculateStartPoint (currentDate);
 					if (Convert.ToInt32 (check_caldays) >= StartPoint && Convert.ToInt32 (check_caldays) <= Endpoint) {
@@ -859,7 +859,7 @@ public class ScoreUI : MonoBehaviour
 			if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
 				changeDate = DateTime.Parse (individualData [7].ToString ());
 			}
-			TimeSpan dt = currentDate.Subtract (changeDate);
+			TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 			caldays = dt.Days.ToString ();
 
 			if (Convert.ToInt32 (caldays) >= StartPoint && Convert.ToInt32 (caldays) <= Endpoint && ShowDataWeek) {
@@ -893,11 +893,10 @@ public class ScoreUI : MonoBehaviour
 				if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
 					changeDate = DateTime.Parse (individualData [7].ToString ());
 				}
-				TimeSpan dt = currentDate.Subtract (changeDate);
+				TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 				caldays = dt.Days.ToString ();
 
-				StartPoint = 0;
-				Endpoint = 7;
+				CalculateStartPoint (currentDate);
 				if (Convert.ToInt32 (caldays) >= StartPoint && Convert.ToInt32 (caldays) <= Endpoint) {
 					Icon = GameObject.Find ("Icon_" + i.ToString ());
 					if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
