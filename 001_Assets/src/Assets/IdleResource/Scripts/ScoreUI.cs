@@ -887,6 +887,7 @@ public class ScoreUI : MonoBehaviour
 	void SplitDataWeekWise_TopTenRanking (int j, int i)
 	{
 		if (DataLine != null) {
+			CalculateStartPoint (currentDate);
 			for (; j != DataLine.Length && i != 10; j++) {
 				string data1 = DataLine [j];
 				string[] individualData = Regex.Split (data1, "##");
@@ -896,7 +897,6 @@ public class ScoreUI : MonoBehaviour
 				TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 				caldays = dt.Days.ToString ();
 
-				CalculateStartPoint (currentDate);
 				if (Convert.ToInt32 (caldays) >= StartPoint && Convert.ToInt32 (caldays) <= Endpoint) {
 					Icon = GameObject.Find ("Icon_" + i.ToString ());
 					if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
