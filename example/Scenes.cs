@@ -86,7 +86,7 @@ public static class Scenes
 			traffic.gameObject.layer = LayerMask.NameToLayer("CAR");
 			traffic.GetComponent<Collider>();
 		}
-		Add<ControllerA>("ControllerA");
+		Add<Controller_TouchStick>("Controller_TouchStick");
 		Add<Controller_PositionFinder>("Controller_PositionFinder");
 		for (int group = 0; group < pointsInGroup.Length; group++)
 			for (int i = 0; i < pointsInGroup[group]; i++)

@@ -295,7 +295,7 @@ public class GameSceneTests : GameTest
 	{
 		ToGame();
 		Run("stick -0.5", "wait 0.02");
-		Assert.Equal(-0.5f, ControllerA.value);
+		Assert.Equal(-0.5f, Controller_TouchStick.value);
 	}
 
 	[Fact]

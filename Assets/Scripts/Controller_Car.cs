@@ -45,7 +45,7 @@ public class Controller_Car : MonoBehaviour {
 			speed = Mathf.MoveTowards (speed, 0, rolling * Time.deltaTime);
 
 		//Steering narrows from carSTEER_Max at rest to carSTEER_Min at top speed, in degrees a second.
-		float steer = Controller_StaticValues.currentControl == 2 ? ControllerA.value : Input.acceleration.x;
+		float steer = Controller_StaticValues.currentControl == 2 ? Controller_TouchStick.value : Input.acceleration.x;
 		float steerAngle = Mathf.Lerp (Controller_StaticValues.carSTEER_Max, Controller_StaticValues.carSTEER_Min, Mathf.Abs (speed) / Controller_StaticValues.carSpeed_Top);
 		if (speed != 0)
 			transform.Rotate (Vector3.up * steer * steerAngle * Mathf.Sign (speed) * Time.deltaTime);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 
-public class ControllerA : MonoBehaviour
+public class Controller_TouchStick : MonoBehaviour
 {
 	
 	public TouchController ctrl;
