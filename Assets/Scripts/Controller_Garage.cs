@@ -230,7 +230,7 @@ public class Controller_Garage : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			MakeGo();
-			Invoke("LauchMenu",0.5f);
+			Invoke("LaunchMenu",0.5f);
 		}
 		
 		switch(currentCar_Showing)
@@ -338,7 +338,7 @@ public class Controller_Garage : MonoBehaviour
 		
 	}
 	
-	void LauchMenu()
+	void LaunchMenu()
 	{
 		Application.LoadLevel("Scene_MainMenu");
 	}

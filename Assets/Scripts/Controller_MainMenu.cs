@@ -164,7 +164,7 @@ public class Controller_MainMenu : MonoBehaviour {
     //-------------------------------------------------
     private void Update () {
 
-        UpdtaeTime          ( );
+        UpdateTime          ( );
 		InputHandler        ( );
 		
 		if (Input.GetKeyDown(KeyCode.Escape))  
@@ -242,7 +242,7 @@ public class Controller_MainMenu : MonoBehaviour {
 
 		}
     }
-    private void UpdtaeTime(){
+    private void UpdateTime(){
 		
         currentTime         += Time.deltaTime;
     }

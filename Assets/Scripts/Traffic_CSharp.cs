@@ -105,8 +105,8 @@ public class Traffic_CSharp : MonoBehaviour {
 		Vector3 target = new Vector3(this.path[this.currentTarget].position.x,this.transform.position.y,this.path[this.currentTarget].position.z);
 		
 		Vector3 direction = (target - this.transform.position).normalized;
-		Quaternion targetRoataion = Quaternion.LookRotation(direction);
-		this.transform.rotation = Quaternion.Slerp(this.transform.rotation,targetRoataion,Time.deltaTime * this.rotationSpeed);
+		Quaternion targetRotation = Quaternion.LookRotation(direction);
+		this.transform.rotation = Quaternion.Slerp(this.transform.rotation,targetRotation,Time.deltaTime * this.rotationSpeed);
 		this.isSteer = true;
 		
 	}
