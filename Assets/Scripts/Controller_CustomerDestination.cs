@@ -58,7 +58,7 @@ public class Controller_CustomerDestination : MonoBehaviour
 					isNew = false;
 					
 					
-					Controller_StaticValues.whatIsCarDoing = 3;
+					Controller_StaticValues.whatIsCarDoing = Controller_StaticValues.NOTHING;
 					Controller_StaticValues.isCarHasCust = false;
 					Controller_StaticValues.currentCustomerCount --;
 					Controller_StaticValues.totalDropAvailable --;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Controller_Garage : MonoBehaviour
 {
-    private byte currentScene = 99;
+    private byte currentScene = NONE;
 	
 	private int[] speed_TotalUnlocked = new int[4];   //speedLockedArray  1 means unlocked   0 means locked
 	private int[] texture_TotalUnlocked = new int[4];
@@ -71,7 +71,7 @@ public class Controller_Garage : MonoBehaviour
 	const byte CAT_CAR_ITEM_5=25;
 	const byte CAT_CAR_ITEM_6=26;
 	
-	private byte itemToBuy = 99;
+	private byte itemToBuy = NONE;
 	
 	private int speed_CurrentSelected;
 	private int texture_CurrentSelected;
@@ -112,8 +112,8 @@ public class Controller_Garage : MonoBehaviour
 	
 	void Awake() 
 	{	
-		Controller_StaticValues.currentLoadedScene = 2;
-        Controller_StaticValues.currentGameState = 5;
+		Controller_StaticValues.currentLoadedScene = Controller_StaticValues.SCENE_GARAGE;
+        Controller_StaticValues.currentGameState = Controller_StaticValues.NOT_IN_SCENE;
 		
 		speed_TotalUnlocked[0]=1;
 		speed_TotalUnlocked[1]=0;

@@ -78,8 +78,8 @@ public class Controller_Main : MonoBehaviour {
 			javaObject.Call("hideAds",true);
 			}
 		}
-		Controller_StaticValues.currentLoadedScene = 3;
-		Controller_StaticValues.currentGameState = 99;
+		Controller_StaticValues.currentLoadedScene = Controller_StaticValues.SCENE_GAME;
+		Controller_StaticValues.currentGameState = Controller_StaticValues.NONE;
 
 		label_RoundTimer = GameObject.Find ("UI Root/GamePlay/Timer/Label").transform.GetComponent<UILabel> ();
 		label_Money = GameObject.Find ("UI Root/GamePlay/Money/Label").transform.GetComponent<UILabel> ();
@@ -116,7 +116,7 @@ public class Controller_Main : MonoBehaviour {
 			Controller_StaticValues.showMoneyPrompt= false;
 		}
 
-		if (Controller_StaticValues.currentGameState == 1) {
+		if (Controller_StaticValues.currentGameState == Controller_StaticValues.GAME_PLAY) {
 			CheckIfHasCustomer ();
 			UpdateRoundTime ();
 			UpdateScore ();
@@ -199,7 +199,7 @@ public class Controller_Main : MonoBehaviour {
 
 			if (actualTimer <= 0 && Controller_StaticValues.currentTime > 10.0f) {
 				//GAME OVER HERE.
-				Controller_StaticValues.currentGameState = 4;
+				Controller_StaticValues.currentGameState = Controller_StaticValues.GAME_OVER;
 				GameObject.Find ("UI Root").transform.GetComponent<Controller_GUIController> ().SetGameOver ();
 			}
 		}

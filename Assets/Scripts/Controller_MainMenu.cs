@@ -72,7 +72,7 @@ public class Controller_MainMenu : MonoBehaviour {
 		PrivacyPolicyPromt = GameObject.Find("UI Root/privacy_policy_prompt");	
 		ResetScrollView = GameObject.Find("UI Root/privacy_policy_prompt/Draggable/LagPosition/DragTilt/Panel/Quest Log/Scroll Bar");
         Controller_StaticValues.currentLoadedScene  = 4;
-        Controller_StaticValues.currentGameState    = 5;
+        Controller_StaticValues.currentGameState    = Controller_StaticValues.NOT_IN_SCENE;
         gameObject_MainMenu     = GameObject.Find("UI Root/MainMenu");
         gameObject_AboutMenu    = GameObject.Find("UI Root/AboutMenu");
         gameObject_AchieMenu    = GameObject.Find("UI Root/Achievment");
@@ -95,7 +95,7 @@ public class Controller_MainMenu : MonoBehaviour {
        
        currentMenu      = MAIN_MENU;
  
-		if(Controller_StaticValues.isSound == 1)
+		if(Controller_StaticValues.isSound == Controller_StaticValues.TRUE)
 		{
 			sound.spriteName = "Sound On";
 		}
@@ -376,18 +376,18 @@ public class Controller_MainMenu : MonoBehaviour {
     }
 //---------Sound-----------
     public void Clicked_Sound(){
-		if(Controller_StaticValues.isSound == 1)
+		if(Controller_StaticValues.isSound == Controller_StaticValues.TRUE)
 		{
 			Controller_StaticValues.isSound = 0;
 			GameObject.Find("Controller_StaticValues").audio.Stop();
 		}
 		else
 		{
-			Controller_StaticValues.isSound = 1;
+			Controller_StaticValues.isSound = Controller_StaticValues.TRUE;
 			GameObject.Find("Controller_StaticValues").audio.Play();
 		}
 		GameObject.Find("Controller_StaticValues").GetComponent<Controller_StaticValues>().SetPrefab_isSound();
-		if(Controller_StaticValues.isSound == 1)
+		if(Controller_StaticValues.isSound == Controller_StaticValues.TRUE)
 		{
 			sound.spriteName = "Sound On";
 		}
@@ -618,7 +618,7 @@ public class Controller_MainMenu : MonoBehaviour {
 			button_Current.transform.GetComponent<UISprite>().spriteName  = "play";
 			break;
 		case 3:
-			if(Controller_StaticValues.isSound == 1)
+			if(Controller_StaticValues.isSound == Controller_StaticValues.TRUE)
 			{
 				button_Current.transform.GetComponent<UISprite>().spriteName  = "Sound On";
 			}
@@ -660,7 +660,7 @@ public class Controller_MainMenu : MonoBehaviour {
 			button_Prev.transform.GetComponent<UISprite>().spriteName  = "play";
 			break;
 		case 3:
-			if(Controller_StaticValues.isSound == 1)
+			if(Controller_StaticValues.isSound == Controller_StaticValues.TRUE)
 			{
 				button_Prev.transform.GetComponent<UISprite>().spriteName  = "Sound On";
 			}
@@ -689,7 +689,7 @@ public class Controller_MainMenu : MonoBehaviour {
 			button_Next.transform.GetComponent<UISprite>().spriteName  = "play";
 			break;
 		case 3:
-			if(Controller_StaticValues.isSound == 1)
+			if(Controller_StaticValues.isSound == Controller_StaticValues.TRUE)
 			{
 				button_Next.transform.GetComponent<UISprite>().spriteName  = "Sound On";
 			}
