@@ -69,7 +69,7 @@ public class Controller_GUIController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		Screen.sleepTimeout 	= SleepTimeout.NeverSleep;;
+		Screen.sleepTimeout 	= SleepTimeout.NeverSleep;
 		
 		menu_GamePlay 			= GameObject.Find("UI Root/GamePlay");
 		menu_GamePause 			= GameObject.Find("UI Root/GamePause");

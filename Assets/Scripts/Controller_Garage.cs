@@ -416,7 +416,7 @@ public class Controller_Garage : MonoBehaviour
 
 				GameObject.Find("UI Root/Background/Button_HandleTexture/CurrentValue/Meter").transform.GetComponent<UISprite>().fillAmount = 0.25f*(i+1);
 				
-				Texture tx = Resources.Load("Texture/car_"+(Controller_StaticValues.carTexture+1)) as Texture;
+				Resources.Load("Texture/car_"+(Controller_StaticValues.carTexture+1));
 			}
 			else
 			{
@@ -513,7 +513,7 @@ public class Controller_Garage : MonoBehaviour
 				Controller_StaticValues.tyreTexture = i;
 				NGUITools.SetActive(trans.FindChild("Button_Option_"+ (i+1)).transform.Find("IsSelected").gameObject,true);
 				GameObject.Find("UI Root/Background/Button_HandleTyre/CurrentValue/Meter").transform.GetComponent<UISprite>().fillAmount = 0.25f*(i+1);
-				Texture tx = Resources.Load("Texture/tyre_"+(Controller_StaticValues.tyreTexture+1)) as Texture;
+				Resources.Load("Texture/tyre_"+(Controller_StaticValues.tyreTexture+1));
 			}
 			else
 			{

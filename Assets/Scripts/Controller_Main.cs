@@ -132,7 +132,6 @@ public class Controller_Main : MonoBehaviour {
 	}
 
 	void UpdateGearMeter(){
-		int actualSpeed = (int)Controller_StaticValues.carSpeed;
 		string gearText = "0";
 		switch(Controller_StaticValues.carGear){
 		case -1:gearText = "R Gear";break;

@@ -311,7 +311,7 @@ public class Controller_MainMenu : MonoBehaviour {
            {
                    using( AndroidJavaObject ctx = mpActivity.GetStatic<AndroidJavaObject>("ctx"))
                    {
-                        string textvar = ctx.Call<string>("ShareOption", new object[]{" check it out 'City Furious Driver' -http://play.google.com/store/apps/details?id=games.racing.cd3"});
+                        ctx.Call<string>("ShareOption", new object[]{" check it out 'City Furious Driver' -http://play.google.com/store/apps/details?id=games.racing.cd3"});
                    } 
             } 
     }

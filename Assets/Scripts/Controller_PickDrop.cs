@@ -393,7 +393,7 @@ public class Controller_PickDrop : MonoBehaviour
 			default:
 				shortRangePick_Count = 0;
 				midRangePick_Count = 0;
-				longRangePick_Count = Random.Range(1,13);; //randomize point
+				longRangePick_Count = Random.Range(1,13); //randomize point
 				
 				Controller_StaticValues.totalPickAvailable = 1;
 				Controller_StaticValues.totalDropAvailable = 1;
@@ -451,13 +451,11 @@ public class Controller_PickDrop : MonoBehaviour
 	
 	public int PickPointLeft()
 	{
-		int count = 0;
-		return count;
+		return 0;
 	}
 	
 	public int DropPointLeft()
 	{
-		int count = 0;
-		return count;
+		return 0;
 	}
 }

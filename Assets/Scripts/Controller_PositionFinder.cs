@@ -37,7 +37,7 @@ public class Controller_PositionFinder : MonoBehaviour
 		else {
 			mul = -1.0f;
 		}
-		int newGroup = (int)((Controller_StaticValues.currentEndPoint_Group + mul * Controller_StaticValues.currentGap));
+		int newGroup = (int)(Controller_StaticValues.currentEndPoint_Group + mul * Controller_StaticValues.currentGap);
 		
 		if(newGroup < Controller_StaticValues.Points_A || newGroup > Controller_StaticValues.Points_L) {
 			if(newGroup < Controller_StaticValues.Points_A) {
@@ -196,7 +196,7 @@ public class Controller_PositionFinder : MonoBehaviour
 		else {
 			mul = -1.0f;
 		}
-		int newGroup = (int)((Controller_StaticValues.currentStartPoint_Group + mul * Controller_StaticValues.currentGap));
+		int newGroup = (int)(Controller_StaticValues.currentStartPoint_Group + mul * Controller_StaticValues.currentGap);
 		
 		if(newGroup < Controller_StaticValues.Points_A || newGroup > Controller_StaticValues.Points_L) {
 			if(newGroup < Controller_StaticValues.Points_A) {

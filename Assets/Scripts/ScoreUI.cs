@@ -373,7 +373,7 @@ public class ScoreUI : MonoBehaviour
 			string[] individualData = Regex.Split (data1, "##");
 			Icon = GameObject.Find ("Icon_" + i.ToString ());
 			if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-				Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+				Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 			} else {
 				int num = UnityEngine.Random.Range (1, 11);
 				Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -382,19 +382,19 @@ public class ScoreUI : MonoBehaviour
 			CheckStars (Convert.ToInt32 (individualData [2]), i);
 
 			Name = GameObject.Find ("Name_" + i.ToString ());
-			Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+			Name.GetComponent<UILabel> ().text = individualData [1];
 			Number = GameObject.Find ("Number_" + i.ToString ());
 			Number.GetComponent<UILabel> ().text = (i + 1).ToString ();
 			Score = GameObject.Find ("Score_" + i.ToString ());
-			Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+			Score.GetComponent<UILabel> ().text = individualData [0];
 
 			Country = GameObject.Find ("Country_" + i.ToString ());
 
 			if (individualData != null) {
 				if (individualData [5].Length > 6) { 
-					Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+					Country.GetComponent<UILabel> ().text = individualData [6];
 				} else {
-					Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+					Country.GetComponent<UILabel> ().text = individualData [5];
 				}
 
 			}
@@ -574,8 +574,8 @@ public class ScoreUI : MonoBehaviour
 					MyPositionIndex = z;
 					string data1 = temp_DataLine [z];
 					string[] individualData = Regex.Split (data1, "##");
-					if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-						changeDate = DateTime.Parse (individualData [7].ToString ());
+					if (DateTime.TryParse (individualData [7], out changeDate)) {
+						changeDate = DateTime.Parse (individualData [7]);
 					}
 					TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 					check_caldays = dt.Days.ToString ();
@@ -598,7 +598,7 @@ public class ScoreUI : MonoBehaviour
 
 				Icon = GameObject.Find ("Icon_" + i.ToString ());
 				if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-					Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+					Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 				} else {
 					int num = UnityEngine.Random.Range (1, 11);
 					Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -607,21 +607,21 @@ public class ScoreUI : MonoBehaviour
 				CheckStars (Convert.ToInt32 (individualData [2]), i);
 
 				Name = GameObject.Find ("Name_" + i.ToString ());
-				Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+				Name.GetComponent<UILabel> ().text = individualData [1];
 
 				Number = GameObject.Find ("Number_" + i.ToString ());
 				Number.GetComponent<UILabel> ().text = (j + 1).ToString ();
 
 				Score = GameObject.Find ("Score_" + i.ToString ());
-				Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+				Score.GetComponent<UILabel> ().text = individualData [0];
 
 				Country = GameObject.Find ("Country_" + i.ToString ());
 
 				if (individualData != null) {
 					if (individualData [5].Length > 6) { 
-						Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+						Country.GetComponent<UILabel> ().text = individualData [6];
 					} else {
-						Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+						Country.GetComponent<UILabel> ().text = individualData [5];
 					}
 
 				}
@@ -633,7 +633,6 @@ public class ScoreUI : MonoBehaviour
 
 
 			}
-			int p = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -642,7 +641,6 @@ public class ScoreUI : MonoBehaviour
 		if (!showtoday_worldranking) {
 			NGUITools.SetActive (NoticeBoardText, true);
 
-			int p = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -661,8 +659,8 @@ public class ScoreUI : MonoBehaviour
 
 			string[] individualData = Regex.Split (data1, "##");
 
-			if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-				changeDate = DateTime.Parse (individualData [7].ToString ());
+			if (DateTime.TryParse (individualData [7], out changeDate)) {
+				changeDate = DateTime.Parse (individualData [7]);
 			}
 			TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 			caldays = dt.Days.ToString ();
@@ -697,8 +695,8 @@ public class ScoreUI : MonoBehaviour
 			for (; j != DataLine.Length && i != 10; j++) {
 				string data1 = DataLine [j];
 				string[] individualData = Regex.Split (data1, "##");
-				if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-					changeDate = DateTime.Parse (individualData [7].ToString ());
+				if (DateTime.TryParse (individualData [7], out changeDate)) {
+					changeDate = DateTime.Parse (individualData [7]);
 				}
 				TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 				caldays = dt.Days.ToString ();
@@ -706,7 +704,7 @@ public class ScoreUI : MonoBehaviour
 
 					Icon = GameObject.Find ("Icon_" + i.ToString ());
 					if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-						Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+						Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 					} else {
 						int num = UnityEngine.Random.Range (1, 11);
 						Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -715,21 +713,21 @@ public class ScoreUI : MonoBehaviour
 					CheckStars (Convert.ToInt32 (individualData [2]), i);
 
 					Name = GameObject.Find ("Name_" + i.ToString ());
-					Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+					Name.GetComponent<UILabel> ().text = individualData [1];
 
 					Number = GameObject.Find ("Number_" + i.ToString ());
 					Number.GetComponent<UILabel> ().text = (i + 1).ToString ();
 
 					Score = GameObject.Find ("Score_" + i.ToString ());
-					Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+					Score.GetComponent<UILabel> ().text = individualData [0];
 
 					Country = GameObject.Find ("Country_" + i.ToString ());
 
 					if (individualData != null) {
 						if (individualData [5].Length > 6) { 
-							Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+							Country.GetComponent<UILabel> ().text = individualData [6];
 						} else {
-							Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+							Country.GetComponent<UILabel> ().text = individualData [5];
 						}
 
 					}
@@ -744,7 +742,6 @@ public class ScoreUI : MonoBehaviour
 					
 			}
 				
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -771,8 +768,8 @@ public class ScoreUI : MonoBehaviour
 					MyPositionIndex = z;
 					string data1 = temp_DataLine [z];
 					string[] individualData = Regex.Split (data1, "##");
-					if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-						changeDate = DateTime.Parse (individualData [7].ToString ());
+					if (DateTime.TryParse (individualData [7], out changeDate)) {
+						changeDate = DateTime.Parse (individualData [7]);
 					}
 					TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 					check_caldays = dt.Days.ToString ();
@@ -793,7 +790,7 @@ public class ScoreUI : MonoBehaviour
 
 				Icon = GameObject.Find ("Icon_" + i.ToString ());
 				if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-					Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+					Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 				} else {
 					int num = UnityEngine.Random.Range (1, 11);
 					Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -804,21 +801,21 @@ public class ScoreUI : MonoBehaviour
 
 
 				Name = GameObject.Find ("Name_" + i.ToString ());
-				Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+				Name.GetComponent<UILabel> ().text = individualData [1];
 
 				Number = GameObject.Find ("Number_" + i.ToString ());
 				Number.GetComponent<UILabel> ().text = (j + 1).ToString ();
 
 				Score = GameObject.Find ("Score_" + i.ToString ());
-				Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+				Score.GetComponent<UILabel> ().text = individualData [0];
 
 				Country = GameObject.Find ("Country_" + i.ToString ());
 
 				if (individualData != null) {
 					if (individualData [5].Length > 6) { 
-						Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+						Country.GetComponent<UILabel> ().text = individualData [6];
 					} else {
-						Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+						Country.GetComponent<UILabel> ().text = individualData [5];
 					}
 
 				}
@@ -830,7 +827,6 @@ public class ScoreUI : MonoBehaviour
 
 
 			}
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -839,7 +835,6 @@ public class ScoreUI : MonoBehaviour
 		if (!ShowDataWeek) {
 			NGUITools.SetActive (NoticeBoardText, true);
 
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -856,8 +851,8 @@ public class ScoreUI : MonoBehaviour
 		while (j != temp_DataLine.Count) {
 			string data1 = temp_DataLine [j];
 			string[] individualData = Regex.Split (data1, "##");
-			if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-				changeDate = DateTime.Parse (individualData [7].ToString ());
+			if (DateTime.TryParse (individualData [7], out changeDate)) {
+				changeDate = DateTime.Parse (individualData [7]);
 			}
 			TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 			caldays = dt.Days.ToString ();
@@ -891,8 +886,8 @@ public class ScoreUI : MonoBehaviour
 			for (; j != DataLine.Length && i != 10; j++) {
 				string data1 = DataLine [j];
 				string[] individualData = Regex.Split (data1, "##");
-				if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-					changeDate = DateTime.Parse (individualData [7].ToString ());
+				if (DateTime.TryParse (individualData [7], out changeDate)) {
+					changeDate = DateTime.Parse (individualData [7]);
 				}
 				TimeSpan dt = currentDate.Date.Subtract (changeDate.Date);
 				caldays = dt.Days.ToString ();
@@ -900,7 +895,7 @@ public class ScoreUI : MonoBehaviour
 				if (Convert.ToInt32 (caldays) >= StartPoint && Convert.ToInt32 (caldays) <= Endpoint) {
 					Icon = GameObject.Find ("Icon_" + i.ToString ());
 					if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-						Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+						Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 					} else {
 						int num = UnityEngine.Random.Range (1, 11);
 						Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -909,21 +904,21 @@ public class ScoreUI : MonoBehaviour
 					CheckStars (Convert.ToInt32 (individualData [2]), i);
 
 					Name = GameObject.Find ("Name_" + i.ToString ());
-					Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+					Name.GetComponent<UILabel> ().text = individualData [1];
 
 					Number = GameObject.Find ("Number_" + i.ToString ());
 					Number.GetComponent<UILabel> ().text = (i + 1).ToString ();
 
 					Score = GameObject.Find ("Score_" + i.ToString ());
-					Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+					Score.GetComponent<UILabel> ().text = individualData [0];
 
 					Country = GameObject.Find ("Country_" + i.ToString ());
 
 					if (individualData != null) {
 						if (individualData [5].Length > 6) { 
-							Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+							Country.GetComponent<UILabel> ().text = individualData [6];
 						} else {
-							Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+							Country.GetComponent<UILabel> ().text = individualData [5];
 						}
 
 					}
@@ -937,7 +932,6 @@ public class ScoreUI : MonoBehaviour
 				}
 			}
 				
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -962,8 +956,8 @@ public class ScoreUI : MonoBehaviour
 					MyPositionIndex = z;
 					string data1 = temp_DataLine [z];
 					string[] individualData = Regex.Split (data1, "##");
-					if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-						changeDate = DateTime.Parse (individualData [7].ToString ());
+					if (DateTime.TryParse (individualData [7], out changeDate)) {
+						changeDate = DateTime.Parse (individualData [7]);
 					}
 					TimeSpan dt = currentDate.Subtract (changeDate);
 					check_caldays = dt.Days.ToString ();
@@ -986,7 +980,7 @@ public class ScoreUI : MonoBehaviour
 
 				Icon = GameObject.Find ("Icon_" + i.ToString ());
 				if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-					Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+					Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 				} else {
 					int num = UnityEngine.Random.Range (1, 11);
 					Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -995,21 +989,21 @@ public class ScoreUI : MonoBehaviour
 				CheckStars (Convert.ToInt32 (individualData [2]), i);
 
 				Name = GameObject.Find ("Name_" + i.ToString ());
-				Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+				Name.GetComponent<UILabel> ().text = individualData [1];
 
 				Number = GameObject.Find ("Number_" + i.ToString ());
 				Number.GetComponent<UILabel> ().text = (j + 1).ToString ();
 
 				Score = GameObject.Find ("Score_" + i.ToString ());
-				Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+				Score.GetComponent<UILabel> ().text = individualData [0];
 
 				Country = GameObject.Find ("Country_" + i.ToString ());
 
 				if (individualData != null) {
 					if (individualData [5].Length > 6) { 
-						Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+						Country.GetComponent<UILabel> ().text = individualData [6];
 					} else {
-						Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+						Country.GetComponent<UILabel> ().text = individualData [5];
 					}
 
 				}
@@ -1021,7 +1015,6 @@ public class ScoreUI : MonoBehaviour
 
 			}
 
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -1030,7 +1023,6 @@ public class ScoreUI : MonoBehaviour
 		if (!ShowDataMonth) {
 			NGUITools.SetActive (NoticeBoardText, true);
 
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}
@@ -1046,8 +1038,8 @@ public class ScoreUI : MonoBehaviour
 		while (j != temp_DataLine.Count) {
 			string data1 = temp_DataLine [j];
 			string[] individualData = Regex.Split (data1, "##");
-			if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-				changeDate = DateTime.Parse (individualData [7].ToString ());
+			if (DateTime.TryParse (individualData [7], out changeDate)) {
+				changeDate = DateTime.Parse (individualData [7]);
 			}
 			TimeSpan dt = currentDate.Subtract (changeDate);
 			caldays = dt.Days.ToString ();
@@ -1085,8 +1077,8 @@ public class ScoreUI : MonoBehaviour
 			for (; j != DataLine.Length && i != 10; j++) {
 				string data1 = DataLine [j];
 				string[] individualData = Regex.Split (data1, "##");
-				if (DateTime.TryParse (individualData [7].ToString (), out changeDate)) {
-					changeDate = DateTime.Parse (individualData [7].ToString ());
+				if (DateTime.TryParse (individualData [7], out changeDate)) {
+					changeDate = DateTime.Parse (individualData [7]);
 				}
 				TimeSpan dt = currentDate.Subtract (changeDate);
 				caldays = dt.Days.ToString ();
@@ -1096,7 +1088,7 @@ public class ScoreUI : MonoBehaviour
 
 						Icon = GameObject.Find ("Icon_" + i.ToString ());
 						if (Convert.ToInt32 (individualData [3]) > 0 && Convert.ToInt32 (individualData [3]) < 11) { 
-							Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3].ToString ();
+							Icon.GetComponent<UISprite> ().spriteName = "character_" + individualData [3];
 						} else {
 							int num = UnityEngine.Random.Range (1, 11);
 							Icon.GetComponent<UISprite> ().spriteName = "character_" + num.ToString ();
@@ -1104,21 +1096,21 @@ public class ScoreUI : MonoBehaviour
 						CheckStars (Convert.ToInt32 (individualData [2]), i);
 
 						Name = GameObject.Find ("Name_" + i.ToString ());
-						Name.GetComponent<UILabel> ().text = individualData [1].ToString ();
+						Name.GetComponent<UILabel> ().text = individualData [1];
 
 						Number = GameObject.Find ("Number_" + i.ToString ());
 						Number.GetComponent<UILabel> ().text = (i + 1).ToString ();
 
 						Score = GameObject.Find ("Score_" + i.ToString ());
-						Score.GetComponent<UILabel> ().text = individualData [0].ToString ();
+						Score.GetComponent<UILabel> ().text = individualData [0];
 
 						Country = GameObject.Find ("Country_" + i.ToString ());
 
 						if (individualData != null) {
 							if (individualData [5].Length > 6) { 
-								Country.GetComponent<UILabel> ().text = individualData [6].ToString ();
+								Country.GetComponent<UILabel> ().text = individualData [6];
 							} else {
-								Country.GetComponent<UILabel> ().text = individualData [5].ToString ();
+								Country.GetComponent<UILabel> ().text = individualData [5];
 							}
 
 						}
@@ -1136,7 +1128,6 @@ public class ScoreUI : MonoBehaviour
 			}
 				
 
-			int q = i;
 			for (; i < DL; i++) {
 				NGUITools.SetActive (Strip [i], false);
 			}

@@ -55,19 +55,19 @@ public class SubmitScoreUI : MonoBehaviour {
 		IconId=Icon.ToString();
 		Character.GetComponent<UISprite>().spriteName="character_"+IconId;
 		ScoreText=GameObject.Find("ScoreText");
-		ScoreText.GetComponent<UILabel>().text=ScoreId.ToString();
+		ScoreText.GetComponent<UILabel>().text=ScoreId;
 		SubmitButton=GameObject.Find("SubmitButton");
 		NGUITools.SetActive(NoticeBoardText,false);
 		DefaultNameText=GameObject.Find("DefaultNameText");
-		DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
-		NameText.GetComponent<UILabel>().text=NameId.ToString();
+		DefaultNameText.GetComponent<UILabel>().text=NameId;
+		NameText.GetComponent<UILabel>().text=NameId;
 		IconList=GameObject.Find("Icon List");
 		Panel_Score=GameObject.Find("Panel - SubmitBoard");
 		OkName=GameObject.Find("OkName");
 		NGUITools.SetActive(OkName,false);
 		if(NameId!="Enter Name")
 		{
-			DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
+			DefaultNameText.GetComponent<UILabel>().text=NameId;
 			NGUITools.SetActive(NameSprite,false);
 		}
 		else{
@@ -148,9 +148,7 @@ public class SubmitScoreUI : MonoBehaviour {
 	
 	private void character_id(GameObject go)
 	{
-		string nn = go.name ;
-		
-		string[] split = nn.Split ("_"[0] );
+		string[] split = go.name.Split ('_');
 		
 		IconId = split [ 1 ];
 		
@@ -184,7 +182,7 @@ public class SubmitScoreUI : MonoBehaviour {
 					}
 					NGUITools.SetActive(DefaultNameText,true);
 					Debug.Log("DefaultNameText..."+DefaultNameText);
-					DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
+					DefaultNameText.GetComponent<UILabel>().text=NameId;
 					if(NGUITools.GetActive(EditButton))
 					{
 						NGUITools.SetActive(EditButton,false);
